@@ -100,6 +100,7 @@ public class Enemy_AI : MonoBehaviour {
 			{
 				playerControls.shootBone(transform.name);
 			}
+			animations.startAttackAnimation();
 			shootTimer = Time.time;
 				}
 	}
