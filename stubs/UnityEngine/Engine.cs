@@ -34,7 +34,6 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator routine;
 			public double resumeAt;
-			public int frame;
 		}
 
 		public static IEnumerable<GameObject> scene {
@@ -45,10 +44,7 @@ namespace UnityEngine {
 		/// Empties the scene and sets time, input and random numbers back to their start.
 		/// </summary>
 		public static void reset() {
-			objects.Clear();
-			routines.Clear();
-			doomed.Clear();
-			Physics2D.reset();
+			clearScene();
 			Input.hold();
 			Input.before.Clear();
 			Application.levelToLoad = null;
@@ -91,7 +87,7 @@ namespace UnityEngine {
 				send(go, "Update");
 			}
 			foreach (Routine r in routines.ToArray()) {
-				if (r.frame != frame && now >= r.resumeAt - 1e-6 && routines.Remove(r)) {
+				if (now >= r.resumeAt - 1e-6 && routines.Remove(r)) {
 					resume(r);
 				}
 			}
@@ -112,17 +108,21 @@ namespace UnityEngine {
 			string level = Application.levelToLoad;
 			if (level != null) {
 				Application.levelToLoad = null;
-				foreach (GameObject go in objects) {
-					go.destroyed = true;
-				}
-				objects.Clear();
-				routines.Clear();
-				doomed.Clear();
-				Physics2D.reset();
+				clearScene();
 				Application.loadedLevelName = level;
 				print("load level " + level);
 				buildLevel(level);
 			}
+		}
+
+		private static void clearScene() {
+			foreach (GameObject go in objects) {
+				go.destroyed = true;
+			}
+			objects.Clear();
+			routines.Clear();
+			doomed.Clear();
+			Physics2D.reset();
 		}
 
 		internal static void destroyAt(GameObject go, float t) {
@@ -132,7 +132,6 @@ namespace UnityEngine {
 		}
 
 		internal static void resume(Routine r) {
-			r.frame = frame;
 			try {
 				if (!r.routine.MoveNext()) {
 					return;

@@ -89,7 +89,7 @@ namespace UnityEngine {
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Engine.objects.FindAll(go => go.tag == tag && !go.destroyed).ToArray();
+			return Engine.objects.FindAll(go => go.tag == tag).ToArray();
 		}
 	}
 
