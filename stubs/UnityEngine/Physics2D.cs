@@ -131,8 +131,10 @@ namespace UnityEngine {
 					BoxCollider2D b = all[j];
 					Rigidbody2D bodyA = a.rigidbody2D;
 					Rigidbody2D bodyB = b.rigidbody2D;
-					float overlapX = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
-					float overlapY = Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y);
+					Vector2 low = new Vector2(Math.Max(a.min.x, b.min.x), Math.Max(a.min.y, b.min.y));
+					Vector2 high = new Vector2(Math.Min(a.max.x, b.max.x), Math.Min(a.max.y, b.max.y));
+					float overlapX = high.x - low.x;
+					float overlapY = high.y - low.y;
 					if ((bodyA == null && bodyB == null) || overlapX <= 0 || overlapY <= 0) {
 						continue;
 					}
@@ -145,7 +147,7 @@ namespace UnityEngine {
 						}
 						continue;
 					}
-					Vector2 point = new Vector2((Math.Min(a.max.x, b.max.x) + Math.Max(a.min.x, b.min.x)) / 2, (Math.Min(a.max.y, b.max.y) + Math.Max(a.min.y, b.min.y)) / 2);
+					Vector2 point = new Vector2((low.x + high.x) / 2, (low.y + high.y) / 2);
 					if (bodyA == null || bodyB == null) {
 						pushOut(bodyA != null ? a : b, bodyA != null ? b : a, overlapX, overlapY);
 					}
