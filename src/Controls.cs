@@ -190,13 +190,13 @@ public class Controls : MonoBehaviour {
 	/// </summary>
 	public void shootBone(string playerType)
 	{
-		int bulletType = 5;
+		int bulletType = 4;
 		float bulletVelocity;
 		Vector2 bulletScale;
 		if(animations.direction == "left")
 		{
 			bulletVelocity = -bulletSpeed;
-			bulletScale = new Vector2(-0.6f,0.6f);
+			bulletScale = new Vector2(-0.5f,0.5f);
 		}else
 		{
 			bulletVelocity = bulletSpeed;
@@ -230,7 +230,7 @@ public class Controls : MonoBehaviour {
 			offset = 5.5f;
 		}
 		
-		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
+		Vector2 playerPosition = new Vector2(transform.position.x + offset,transform.position.y);
 		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);

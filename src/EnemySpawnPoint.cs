@@ -5,7 +5,7 @@ public class EnemySpawnPoint : MonoBehaviour {
 	public int spawnNoOfEnemies = 3;//Enemies that the spawnpoint can spawn
 	public float spawnInterval = 20f; //Time intervals between spawing of enemies
 	public float myTimer; //Timer to control spawning rate
-	int noOfEnemies = 0;
+	public int noOfEnemies = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -20,7 +20,8 @@ public class EnemySpawnPoint : MonoBehaviour {
 
 		// Spawns at most spawnNoOfEnemies in total; a myTimer of 0 spawns on the first frame.
 		if(myTimer <= 0 && noOfEnemies < spawnNoOfEnemies) {
-			Instantiate (enemy, transform.position, transform.rotation);
+			GameObject enemyGO = (GameObject)Instantiate (enemy, transform.position, transform.rotation);
+			enemyGO.name = enemy.name;
 			noOfEnemies ++;
 			myTimer = spawnInterval;
 		}

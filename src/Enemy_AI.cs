@@ -173,8 +173,8 @@ public class Enemy_AI : MonoBehaviour {
 				collider2D.isTrigger = false; // this is so that we can jump off any further blocks of different heights underneth of the others
 			}
 		}
-		// checkToTurn allows one reversal per wall contact and is re-armed only in
-		// OnCollisionExit2D, so a wall held across frames does not flip the direction back.
+		// checkToTurn allows one reversal per wall contact and is re-armed in OnCollisionExit2D
+		// or at a turnBlock, so a wall held across frames does not flip the direction back.
 		if(coll.transform.tag == "Wall" && checkToTurn) 
 		{
 			
@@ -234,7 +234,7 @@ public class Enemy_AI : MonoBehaviour {
 		// Bullets named after this enemy's playerType are ignored, so same-type shots pass
 		// through.
 		if (other.tag == "Bullet" && other.name != playerType) { //this means a bullet has hit the ai!
-						audio.PlayOneShot (dead);
+						AudioSource.PlayClipAtPoint (dead, transform.position);
 						Destroy(this.gameObject);//means its a dead ai
 				}
 		else if( other.tag == "turnBlock" && turnsAtEdge) {
@@ -244,7 +244,7 @@ public class Enemy_AI : MonoBehaviour {
 			} else if (animations.direction == "right") {
 				animations.direction = "left";
 			}
-			checkToTurn = false;
+			checkToTurn = true;
 				}
 	}
 

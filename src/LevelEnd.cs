@@ -23,9 +23,12 @@ public class LevelEnd : MonoBehaviour {
 
 		players = playersGOS.Length;
 		enemies = enemiesGOS.Length;
+		foreach (EnemySpawnPoint spawnPoint in FindObjectsOfType (typeof(EnemySpawnPoint))) {
+			enemies += spawnPoint.spawnNoOfEnemies - spawnPoint.noOfEnemies;
+		}
 
-		// Advances only when no enemies remain and exactly one player is left, loading "Level"
-		// plus nextlevel, e.g. 3 loads "Level3".
+		// Advances only when no enemies remain, none still to spawn, and exactly one player is
+		// left, loading "Level" plus nextlevel, e.g. 3 loads "Level3".
 		if (enemies == 0 && players == 1) { 
 			Application.LoadLevel("Level" + nextlevel);
 		}

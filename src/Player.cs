@@ -170,7 +170,7 @@ public class Player : MonoBehaviour {
 
 
 		if (other.tag == "Bullet" && other.name != playerType) {
-			audio.PlayOneShot (dead);
+			AudioSource.PlayClipAtPoint (dead, transform.position);
 			die();
 				}
 	}

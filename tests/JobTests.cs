@@ -86,7 +86,7 @@ public class LevelJobTests : Play {
 		run(1, "joystick 1 button 1");
 		run(30);
 		Assert.Null(find("player 2"));
-		Assert.Contains("player 2 plays water dead", said);
+		Assert.Contains(said, line => line.StartsWith("plays water dead at "));
 		find("skeleton").transform.position = new Vector3(-9.3f, -5.4f, 0);
 		run(2);
 		Assert.Null(find("player 1"));
@@ -121,26 +121,36 @@ public class LevelJobTests : Play {
 		run(1);
 		Assert.Equal("attack", the<Animation>("wizzard").animationState);
 		Assert.Equal(0, velocity("wizzard").x);
-		find("player 1").transform.position = new Vector3(position("skeleton").x - 3, -5.4f, 0);
+		GameObject skeleton = find("skeleton");
+		find("player 1").transform.position = new Vector3(skeleton.transform.position.x - 3, -5.4f, 0);
 		run(1, "joystick 1 button 1");
 		run(30);
-		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("enemy"), go => go.name == "skeleton");
-		Assert.Contains("skeleton plays skeleton dead", said);
+		Assert.DoesNotContain(skeleton, Engine.scene);
+		Assert.Contains(said, line => line.StartsWith("plays skeleton dead at "));
+		// A wall still turns an enemy that last turned at a ledge.
+		the<Animation>("wizzard").direction = "left";
+		find("wizzard").transform.position = new Vector3(-12, -5.3f, 0);
+		run(60);
+		Assert.Equal("right", the<Animation>("wizzard").direction);
 	}
 
 	[Fact]
 	public void job8SpawnPointMakesAnEnemyThenOneEachInterval() {
 		Object.Destroy(find("level end"));
-		GameObject[] clones = Engine.scene.Where(go => go.name == "skeleton(Clone)").ToArray();
-		Assert.Single(clones);
-		Assert.Equal("enemy", clones[0].tag);
-		run(1169);
-		Assert.Single(Engine.scene, go => go.name == "skeleton(Clone)");
+		Object.Destroy(find("skeleton"));
+		run(1);
+		GameObject[] spawned = Engine.scene.Where(go => go.name == "skeleton").ToArray();
+		Assert.Single(spawned);
+		Assert.Equal("enemy", spawned[0].tag);
+		run(150);
+		Assert.NotNull(bullet("skeleton"));
+		run(1018);
+		Assert.Single(Engine.scene, go => go.name == "skeleton");
 		run(3);
-		Vector2 spawned = Engine.scene.Last(go => go.name == "skeleton(Clone)").transform.position;
-		Assert.Equal(2, Engine.scene.Count(go => go.name == "skeleton(Clone)"));
-		Assert.Equal(0, spawned.x, 1);
-		Assert.Equal(4, spawned.y, 1);
+		Vector2 second = Engine.scene.Last(go => go.name == "skeleton").transform.position;
+		Assert.Equal(2, Engine.scene.Count(go => go.name == "skeleton"));
+		Assert.Equal(0, second.x, 1);
+		Assert.Equal(4, second.y, 1);
 	}
 
 	[Fact]
@@ -161,9 +171,12 @@ public class LevelJobTests : Play {
 
 	[Fact]
 	public void job10LevelEndsWithOnePlayerLeftOrNone() {
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy").Concat(new[] { find("spawn point"), find("player 2") })) {
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy").Concat(new[] { find("player 2") })) {
 			Object.Destroy(go);
 		}
+		run(2);
+		Assert.Null(Application.loadedLevelName);
+		Object.Destroy(find("spawn point"));
 		run(2);
 		Assert.Equal("Level2", Application.loadedLevelName);
 		Engine.reset();

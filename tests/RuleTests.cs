@@ -100,10 +100,11 @@ public class RuleTests : Play {
 	[Fact]
 	public void theSpawnPointStopsAtSpawnNoOfEnemies() {
 		Object.Destroy(find("level end"));
+		Object.Destroy(find("skeleton"));
 		the<EnemySpawnPoint>("spawn point").myTimer = 0;
 		the<EnemySpawnPoint>("spawn point").spawnInterval = 0.5f;
 		run(300);
-		Assert.Equal(3, Engine.scene.Count(go => go.name == "skeleton(Clone)"));
+		Assert.Equal(3, Engine.scene.Count(go => go.name == "skeleton"));
 	}
 
 	// Bee

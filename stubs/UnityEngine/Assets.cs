@@ -24,6 +24,13 @@ namespace UnityEngine {
 		public void PlayOneShot(AudioClip clip) {
 			Engine.print(name + " plays " + clip.name);
 		}
+
+		/// <summary>
+		/// Plays the clip apart from any object, so that it outlives the one that asked for it.
+		/// </summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
+			Engine.print("plays " + clip.name + " at " + (Vector2)position);
+		}
 	}
 
 	public class Material : Object {

@@ -24,6 +24,17 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
+		/// The components of that type on the objects in the scene.
+		/// </summary>
+		public static Object[] FindObjectsOfType(System.Type type) {
+			List<Object> found = new List<Object>();
+			foreach (GameObject go in Engine.objects) {
+				found.AddRange(go.components.FindAll(c => type.IsInstanceOfType(c)));
+			}
+			return found.ToArray();
+		}
+
+		/// <summary>
 		/// Copies the object with its components into the scene, named as the engine names a copy;
 		/// references inside the original point at their copies.
 		/// </summary>

@@ -69,10 +69,13 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// The nearest box crossed by the segment from origin to origin + direction × distance, not
-		/// counting a box that holds the origin.
+		/// counting a box that holds the origin; a distance below 0 finds nothing.
 		/// </summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) {
 			RaycastHit2D hit = new RaycastHit2D();
+			if (distance < 0) {
+				return hit;
+			}
 			float nearest = float.MaxValue;
 			Vector2 end = new Vector2(origin.x + direction.x * distance, origin.y + direction.y * distance);
 			foreach (BoxCollider2D box in boxes()) {
