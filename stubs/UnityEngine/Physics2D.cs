@@ -59,12 +59,8 @@ namespace UnityEngine {
 			overlapping.Clear();
 		}
 
-		private static List<BoxCollider2D> boxes() {
-			List<BoxCollider2D> all = new List<BoxCollider2D>();
-			foreach (GameObject go in Engine.objects) {
-				all.AddRange(go.components.FindAll(c => c is BoxCollider2D).ConvertAll(c => (BoxCollider2D)c));
-			}
-			return all;
+		private static BoxCollider2D[] boxes() {
+			return Array.ConvertAll(Object.FindObjectsOfType(typeof(BoxCollider2D)), o => (BoxCollider2D)o);
 		}
 
 		/// <summary>
@@ -116,7 +112,7 @@ namespace UnityEngine {
 		/// messages.
 		/// </summary>
 		internal static void step() {
-			List<BoxCollider2D> all = boxes();
+			BoxCollider2D[] all = boxes();
 			foreach (GameObject go in Engine.objects) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body != null) {
@@ -128,8 +124,8 @@ namespace UnityEngine {
 			}
 			HashSet<Tuple<BoxCollider2D, BoxCollider2D>> nowTouching = new HashSet<Tuple<BoxCollider2D, BoxCollider2D>>();
 			HashSet<Tuple<BoxCollider2D, BoxCollider2D>> nowOverlapping = new HashSet<Tuple<BoxCollider2D, BoxCollider2D>>();
-			for (int i = 0; i < all.Count; i++) {
-				for (int j = i + 1; j < all.Count; j++) {
+			for (int i = 0; i < all.Length; i++) {
+				for (int j = i + 1; j < all.Length; j++) {
 					BoxCollider2D a = all[i];
 					BoxCollider2D b = all[j];
 					Rigidbody2D bodyA = a.rigidbody2D;
