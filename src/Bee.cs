@@ -31,8 +31,8 @@ public class Bee : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
-		RaycastHit2D hit1 = Physics2D.Raycast ((Vector2)transform.position, Vector2.right, 1f);
-		RaycastHit2D hit2 = Physics2D.Raycast ((Vector2)transform.position, Vector2.right * -1f, 1f);
+		RaycastHit2D hit1 = Physics2D.Raycast (transform.position, Vector2.right, 1f);
+		RaycastHit2D hit2 = Physics2D.Raycast (transform.position, Vector2.right * -1f, 1f);
 		if (hit1.collider != null) {
 
 			Debug.Log(hit1.collider.gameObject.tag);
