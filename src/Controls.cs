@@ -99,7 +99,7 @@ public class Controls : MonoBehaviour {
 		}
 	  
 		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		// The bullet is named after the shooter's type; Player and Enemy_AI ignore bullets whose
@@ -127,7 +127,7 @@ public class Controls : MonoBehaviour {
 		}
 		
 		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		bulletGO.name = playerType;
@@ -151,7 +151,7 @@ public class Controls : MonoBehaviour {
 		}
 		
 		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		bulletGO.name = playerType;
@@ -178,7 +178,7 @@ public class Controls : MonoBehaviour {
 		}
 		
 		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		bulletGO.name = playerType;
@@ -204,7 +204,7 @@ public class Controls : MonoBehaviour {
 		}
 		
 		Vector2 playerPosition = new Vector2(transform.position.x,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		bulletGO.name = playerType;
@@ -231,7 +231,7 @@ public class Controls : MonoBehaviour {
 		}
 		
 		Vector2 playerPosition = new Vector2(transform.position.x + offset,transform.position.y);
-		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.Euler( new Vector3(0,0,0))); 
+		GameObject bulletGO = (GameObject)Instantiate(bullet, playerPosition, Quaternion.identity); 
 		Bullet bulletScript = bulletGO.GetComponent<Bullet>();
 		bulletScript.fireBullet(bulletType,bulletVelocity,bulletScale,playerNumber);
 		bulletGO.name = playerType;
