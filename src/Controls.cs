@@ -31,7 +31,7 @@ public class Controls : MonoBehaviour {
 	/// </summary>
 	public bool moveControls()
 	{
-		bool applyFriction = true;
+		bool accelerating = true;
 		
 		float xVel = transform.rigidbody2D.velocity.x; //so you can change the xVelocity temporarily, we want to apply acceleration
 		float yVel = transform.rigidbody2D.velocity.y;//basically it needs to remain in it's current velocity
@@ -48,11 +48,11 @@ public class Controls : MonoBehaviour {
 			xVel += accel;
 		}else
 		{
-			applyFriction = false;
+			accelerating = false;
 		}
 		
 		transform.rigidbody2D.velocity = new Vector2(xVel,yVel);//finally sets the player's velocity
-		return applyFriction;
+		return accelerating;
 	}
 	
 	/// <summary>

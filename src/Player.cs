@@ -27,13 +27,11 @@ public class Player : MonoBehaviour {
 	private void updatePlayerControls()
 	{	
 
-		//Should we be applying friction, default as true
-		bool applyFriction = false;
 		// Friction applies only on ground and only when the stick is not pushed.
-		applyFriction = playerControls.moveControls();
+		bool accelerating = playerControls.moveControls();
 		if(onGround)
 		{
-			if(!applyFriction)
+			if(!accelerating)
 			{
 				playerPhysics.applyFriction();
 			}
