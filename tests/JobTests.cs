@@ -3,14 +3,14 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test for each job of the scripts, numbered as in the list of jobs.
+/// One short test for each job of the scripts.
 /// </summary>
 public class TitleScreenTests : Play {
 	public TitleScreenTests() : base("MainMenu") {
 	}
 
 	[Fact]
-	public void job1PressLoadsLevel1OncePerPress() {
+	public void pressLoadsLevel1OncePerPress() {
 		run(1);
 		Assert.Null(Application.loadedLevelName);
 		run(20, "joystick 1 button 0");
@@ -20,7 +20,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void job12BackgroundOffsetWrapsAndKeepsY() {
+	public void backgroundOffsetWrapsAndKeepsY() {
 		the<Renderer>("background").sharedMaterial.SetTextureOffset("_MainTex", new Vector2(0.5f, 0.3f));
 		run(660);
 		Vector2 offset = the<Renderer>("background").sharedMaterial.GetTextureOffset("_MainTex");
@@ -35,7 +35,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job2StickRunsAndFaces() {
+	public void stickRunsAndFaces() {
 		run(10, "Left Analog 1 X=-1");
 		Assert.Equal(-3, velocity("player 1").x, 3);
 		Assert.Equal("left", the<Animation>("player 1").direction);
@@ -43,7 +43,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job3JumpRisesThroughPlatformAndLandsOnIt() {
+	public void jumpRisesThroughPlatformAndLandsOnIt() {
 		Object.Destroy(find("wizzard"));
 		find("player 1").transform.position = new Vector3(3, -5.4f, 0);
 		run(1, "joystick 1 button 0");
@@ -63,7 +63,7 @@ public class LevelJobTests : Play {
 	[InlineData("water", 1, 0.15f)]
 	[InlineData("earth", 2, 0.2f)]
 	[InlineData("wind", 3, 0.2f)]
-	public void job4ShootFiresTheTypesBulletTowardsTheFacing(string type, int bulletType, float scale) {
+	public void shootFiresTheTypesBulletTowardsTheFacing(string type, int bulletType, float scale) {
 		the<Player>("player 1").playerType = type;
 		run(1, "Left Analog 1 X=-1");
 		run(5);
@@ -81,7 +81,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job5AnotherTypesBulletOrAnEnemyKillsAPlayer() {
+	public void anotherTypesBulletOrAnEnemyKillsAPlayer() {
 		find("player 2").transform.position = new Vector3(-6, -5.4f, 0);
 		run(1, "joystick 1 button 1");
 		run(30);
@@ -93,7 +93,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job6FramesCycleAttackPlaysOnceAndFacingMirrors() {
+	public void framesCycleAttackPlaysOnceAndFacingMirrors() {
 		Animation animation = the<Animation>("player 1");
 		string before = the<SpriteRenderer>("player 1").sprite.name;
 		run(4);
@@ -111,7 +111,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job7EnemiesWalkTurnAtEdgesShootAndDie() {
+	public void enemiesWalkTurnAtEdgesShootAndDie() {
 		Assert.Equal(2, velocity("wizzard").x);
 		run(60);
 		Assert.Equal("left", the<Animation>("wizzard").direction);
@@ -135,7 +135,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job8SpawnPointMakesAnEnemyThenOneEachInterval() {
+	public void spawnPointMakesAnEnemyThenOneEachInterval() {
 		Object.Destroy(find("level end"));
 		Object.Destroy(find("skeleton"));
 		run(1);
@@ -154,7 +154,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job9BeeFliesTurnsAtTheRightWallAndCyclesSprites() {
+	public void beeFliesTurnsAtTheRightWallAndCyclesSprites() {
 		Transform bee = find("bee").transform;
 		float x = bee.position.x;
 		run(30);
@@ -170,7 +170,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job10LevelEndsWithOnePlayerLeftOrNone() {
+	public void levelEndsWithOnePlayerLeftOrNone() {
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy").Concat(new[] { find("player 2") })) {
 			Object.Destroy(go);
 		}
@@ -190,7 +190,7 @@ public class LevelJobTests : Play {
 	}
 
 	[Fact]
-	public void job11PowersFillFlashAndAreSpentByTheirKeys() {
+	public void powersFillFlashAndAreSpentByTheirKeys() {
 		PowerUp hud = the<PowerUp>("power ups");
 		Assert.Equal("fire power 1", hud.fireIcon.sprite.name);
 		run(570);
